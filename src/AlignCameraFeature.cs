@@ -1,0 +1,359 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using Cognex.Alignment.AlignSensorClasses.Enums;
+using Cognex.AlignmentSDK.Controls;
+using Cognex.AlignmentSDK.Enumerations;
+using Cognex.AlignmentSDK.Interfaces;
+using Cognex.InSight.Controls.Display;
+
+namespace Cognex.AlignmentSDK
+{
+    /// <summary>
+    /// One feature slot of an alignment camera, addressed by featureID_. Every camera operation
+    /// goes through the camera's internal implementation, so alignCamera_ must be an AlignCamera
+    /// for anything beyond the ID properties and GetCamera to work.
+    /// </summary>
+    public class AlignCameraFeature : IAlignCameraFeature
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal AlignCameraFeature(int featureID, IAlignCamera alignCamera)
+        {
+            featureID_ = featureID;
+            alignCamera_ = alignCamera;
+        }
+
+        //ASEF_REDIRECT_TAG_E1SelJbz:events.addCSharpEventRedirect:AlignCameraFeature:public:EventHandler:events:EditRegionCompleted:IEditRegionCompletedInfo
+        public event EventHandler<IEditRegionCompletedInfo> EditRegionCompleted;
+        //ASEF_END_TAG_E1SelJbz
+        //ASEF_NOI_BEGIN
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void OnEditRegionCompleted(IEditRegionCompletedInfo info)
+        {
+            // Exceptions thrown by subscribers are swallowed, so a faulty handler cannot break the
+            // code that reports the edit as finished.
+            try
+            {
+                EditRegionCompleted?.Invoke(this, info);
+            }
+            catch { }
+        }
+        //ASEF_NOI_END
+
+        //ASEF_REDIRECT_TAG_rHDPztsy:properties.addCSharpIntPropertyRedirect:AlignCameraFeature:public:ExposureSettingID:property-getter:fieldName=featureID
+        public int ExposureSettingID
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                // Features alternate between exposure settings 1 and 2: feature 1 gives 1, 2 gives
+                // 2, 3 gives 1, 4 gives 2. A featureID of 0 gives 0, because C# % keeps the sign
+                // of the dividend ((-1 % 2) is -1).
+                return ((featureID_ - 1) % 2) + 1;
+            }
+        }
+        //ASEF_END_TAG_rHDPztsy
+
+        //ASEF_REDIRECT_TAG_aEzAxMvJ:properties.addCSharpIntPropertyRedirect:AlignCameraFeature:public:FeatureID:property-getter:fieldName=featureID
+        public int FeatureID
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return featureID_;
+            }
+        }
+        //ASEF_END_TAG_aEzAxMvJ
+
+        //ASEF_REDIRECT_TAG_DNPyuhDJ:properties.addCSharpIntPropertyRedirect:AlignCameraFeature:public:CameraID:property-getter:wrapperProperty=alignCamera_,wrappedProperty=CameraID
+        public int CameraID
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return alignCamera_.CameraID;
+            }
+        }
+        //ASEF_END_TAG_DNPyuhDJ
+
+        //ASEF_REDIRECT_TAG_LLPXoJOC:methods.addCSharpEnumMethodRedirect:AlignCameraFeature:public:FeatureTypes:GetFeatureType:parameters:wrappedMethod=InternalImpl.GetFeatureType,wrappedIndex=featureID_,wrappedReturnType=FeatureType
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FeatureTypes GetFeatureType()
+        {
+            // Never throws. A null internal camera, a failed cast in GetInternalCamera or any
+            // device error all report Unknown.
+            try
+            {
+                if (GetInternalCamera() != null)
+                {
+                    var result = GetInternalCamera().GetFeatureType(featureID_);
+                    return EnumerationConverters.FeatureTypeConverter(result);
+                }
+                else
+                {
+                    return FeatureTypes.Unknown;
+                }
+            }
+            catch
+            {
+                return FeatureTypes.Unknown;
+            }
+        }
+        //ASEF_END_TAG_LLPXoJOC
+
+        //ASEF_REDIRECT_TAG_lnZRzYzA:methods.addCSharpMethodRedirect:AlignCameraFeature:public:SynchronousExec:SetFeatureType:parameters:newFeatureType=FeatureTypes:wrappedMethod=SetFeatureTypeTaskWrapper,wrappedParameters=newFeatureType,wrappedIndex=featureID_,wrappedBool=false,isWrappedTaskMethod=True
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SetFeatureType(FeatureTypes newFeatureType)
+        {
+            // Runs the wrapper through TaskHelper and returns its bool. It is true only when the
+            // sensor reported new results after the change.
+            var retVal = TaskHelper.WaitOnTaskWithoutBlockingUI(this.SetFeatureTypeTaskWrapper, new object[] {newFeatureType});
+            return retVal;
+        }
+
+        /// <summary>
+        /// Completes on the sensor's next ResultsChanged after the type change, not when the
+        /// SetFeatureType call returns. The argument checks throw synchronously; later failures
+        /// fault the returned task instead.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<bool> SetFeatureTypeTaskWrapper(AutoResetEvent signal, params object[] parameters)
+        {
+            if (parameters == null || (parameters.Count() != 1))
+            {
+                throw new ArgumentOutOfRangeException("parameters.Count is not 1");
+            }
+
+            FeatureTypes newFeatureType;
+            if (parameters[0] is FeatureTypes) newFeatureType = (FeatureTypes) parameters[0];
+            else
+            {
+                throw new ArgumentOutOfRangeException("newFeatureType is not a FeatureTypes");
+            }
+
+            var tcs = new TaskCompletionSource<bool>();
+
+
+            EventHandler callback = null;
+            try
+            {
+                // The handler removes itself before completing. A second ResultsChanged would
+                // otherwise call SetResult on a completed source, which throws
+                // InvalidOperationException.
+                callback = (sender, e) =>
+                {
+                    GetInternalCamera().InSightSensor.ResultsChanged -= callback;
+                    signal?.Set();
+                    tcs.SetResult(true);
+                };
+                // Subscribe before issuing the change, so a ResultsChanged raised during the call
+                // is not missed.
+                GetInternalCamera().InSightSensor.ResultsChanged += callback;
+                GetInternalCamera().SetFeatureType(featureID_, EnumerationConverters.FeatureTypeConverter(newFeatureType));
+            }
+            catch (Exception ex)
+            {
+                tcs.SetException(ex);
+            }
+
+            return tcs.Task;
+        }
+        //ASEF_END_TAG_lnZRzYzA
+
+        //ASEF_REDIRECT_TAG_PvXIwvdS:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeaturePatternSetting:GetPatternSetting:parameters:wrappedInterfaceClass=AlignCameraFeaturePatternSetting,wrappedParameters=(this)
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IAlignCameraFeaturePatternSetting GetPatternSetting()
+        {
+            return new AlignCameraFeaturePatternSetting(this);
+        }
+        //ASEF_END_TAG_PvXIwvdS
+
+        //ASEF_REDIRECT_TAG_mVafTutN:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeatureEdgeSetting:GetEdge0Setting:parameters:wrappedInterfaceClass=AlignCameraFeatureEdgeSetting,wrappedParameters=this;0
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IAlignCameraFeatureEdgeSetting GetEdge0Setting()
+        {
+            // Edge settings exist only for FixtureAndCorner. Because GetFeatureType reports
+            // Unknown on any error, an unreachable camera also ends in NotSupportedException.
+            if(GetFeatureType() != FeatureTypes.FixtureAndCorner)
+            {
+                throw new NotSupportedException("FeatureType is not FixtureAndCorner, this operation is not supported in this FeatureMode");
+            }
+            return new AlignCameraFeatureEdgeSetting(this, 0);
+        }
+        //ASEF_END_TAG_mVafTutN
+
+        //ASEF_REDIRECT_TAG_qnvQTXlu:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeatureEdgeSetting:GetEdge1Setting:parameters:wrappedInterfaceClass=AlignCameraFeatureEdgeSetting,wrappedParameters=this;1
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IAlignCameraFeatureEdgeSetting GetEdge1Setting()
+        {
+            if(GetFeatureType() != FeatureTypes.FixtureAndCorner)
+            {
+                throw new NotSupportedException("FeatureType is not FixtureAndCorner, this operation is not supported in this FeatureMode");
+            }
+            return new AlignCameraFeatureEdgeSetting(this, 1);
+        }
+        //ASEF_END_TAG_qnvQTXlu
+
+        //ASEF_REDIRECT_TAG_eRAcsFOj:methods.addCSharpMethodRedirect:AlignCameraFeature:public:SynchronousExec:Train:parameters:wrappedMethod=InternalImpl.ClickButton,wrappedParameters=String.Format("Target.{0}.Pattern.Train", featureID_),wrappedBool=false
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Train()
+        {
+            try
+            {
+                // Unknown, which includes any failure to read the type, returns false without
+                // clicking anything.
+                switch (GetFeatureType())
+                {
+                    case FeatureTypes.Unknown:
+                        return false;
+                    default:
+                        GetInternalCamera().ClickButton(String.Format("Target.{0}.Pattern.Train", featureID_)); //ASEF_CONDITIONAL:wrappedBool==false 
+                        break;
+                }
+
+                // The type is read again here, not reused. For FixtureAndCorner both corner edges
+                // are trained after the pattern: edge 0, then edge 1.
+                if (GetFeatureType() == FeatureTypes.FixtureAndCorner)
+                {
+                    GetInternalCamera().ClickButton(String.Format("Target.{0}.CornerFinder.Edge0.Train", featureID_));
+                    GetInternalCamera().ClickButton(String.Format("Target.{0}.CornerFinder.Edge1.Train", featureID_));
+                }
+                // True means every button click returned without an exception. It does not confirm
+                // that training produced a usable model.
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+        //ASEF_END_TAG_eRAcsFOj
+
+        //ASEF_REDIRECT_TAG_ZRyRDQTq:methods.addCSharpMethodRedirect:AlignCameraFeature:public:SynchronousExec:AcquireAndRun:parameters:wrappedMethod=AlignCameraImpl.ManualAcquire,wrappedBool=false,wrappedType=AlignCamera,wrappedReflectionFrom=alignCamera_,wrappedUseCast=Cast
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool AcquireAndRun()
+        {
+            try
+            {
+                // Only the concrete AlignCamera can acquire. Any other IAlignCamera implementation
+                // gets false.
+                if (alignCamera_ is AlignCamera)
+                {
+                    ((AlignCamera) alignCamera_).GetImpl(true, true).ManualAcquire();
+                    return true;
+                }
+                else return false;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+        //ASEF_END_TAG_ZRyRDQTq
+
+        //ASEF_REDIRECT_TAG_xJxYNQUM:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeatureResult:GetResult:parameters:wrappedInterfaceClass=CameraFeatureResult,wrappedParameters=InternalImpl.GetTargetInfo(featureID_)
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IAlignCameraFeatureResult GetResult()
+        {
+            // Not guarded. Exceptions from the camera reach the caller, and the result is a copy
+            // taken at this moment.
+            return new CameraFeatureResult(GetInternalCamera().GetTargetInfo(featureID_));
+        }
+        //ASEF_END_TAG_xJxYNQUM
+
+        //ASEF_REDIRECT_TAG_tBjOpIXE:methods.addCSharpMethodRedirect:AlignCameraFeature:internal:Task<IEditRegionCompletedInfo>:PerformEditRegionAwait:parameters:wrappedMethod=InternalImpl.StartEditRegion,wrappedParameters=((AlignCameraDisplay)alignCamera_.ConnectedDisplay).getInternalDisplay();featureID_;regionType
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal Task<IEditRegionCompletedInfo> PerformEditRegionAwait(DisplayRegionType regionType)
+        {
+            // Completes when the user ends the edit, with the Accept flag from the display. For
+            // ResultRegion it completes on the display's next ResultsChanged, always as accepted.
+            // Every error is delivered through the task, never thrown.
+            var tcs = new TaskCompletionSource<IEditRegionCompletedInfo>();
+            try
+            {
+                var alignCameraDisplay = alignCamera_?.ConnectedDisplay as AlignCameraDisplay;
+                if (alignCameraDisplay != null)
+                {
+                    // ResultRegion may start while the display is already editing graphics. Other
+                    // region types may not. Live mode rejects every region type.
+                    if (alignCameraDisplay.getInternalDisplay().State == CvsDisplayState.EditingGraphics &&
+                        regionType != DisplayRegionType.ResultRegion)
+                    {
+                        throw new InvalidOperationException("The display is already editing graphics");
+                    }
+                    else if(alignCameraDisplay.isLiveMode)
+                    {
+                        throw new InvalidOperationException("The display is in live acquisition mode");
+                    }
+                    
+                    CvsEditEventHandler callback = null;
+                    callback = (sender, cvsEditEventArg) =>
+                    {
+                        alignCameraDisplay.getInternalDisplay().EditGraphicsCompleted -= callback;
+                        tcs.SetResult(new EditRegionCompletedInfo(cvsEditEventArg.Accept, EnumerationConverters.EditRegionTypeConverter(regionType), this));
+                    };
+
+                    EventHandler callbackMaximizeRegion = null;
+                    callbackMaximizeRegion = (sender, e) =>
+                    {
+                        alignCameraDisplay.getInternalDisplay().ResultsChanged -= callbackMaximizeRegion;
+                        tcs.SetResult(new EditRegionCompletedInfo(true, EnumerationConverters.EditRegionTypeConverter(regionType), this));
+                    };
+                    
+                    // Only one of the two handlers is attached. Each removes itself before
+                    // completing, so the source is completed at most once.
+                    if (regionType == DisplayRegionType.ResultRegion)
+                    {
+                        alignCameraDisplay.getInternalDisplay().ResultsChanged += callbackMaximizeRegion;
+                    }
+                    else
+                    {
+                        alignCameraDisplay.getInternalDisplay().EditGraphicsCompleted += callback;
+                    }
+
+                    // The handlers are attached before the edit starts, so a completion raised
+                    // during StartEditRegion is not lost.
+                    GetInternalCamera()
+                        .StartEditRegion(alignCameraDisplay.getInternalDisplay(), featureID_, regionType,
+                            (object)null, (string)null, (object)null, (string)null);
+
+                }
+                else
+                {
+                    // Also reached when ConnectedDisplay is set but is not an AlignCameraDisplay.
+                    throw new NullReferenceException("No display is set for the corresponding IAlignCamera");
+                }
+            }
+            catch (Exception ex)
+            {
+                tcs.SetException(ex);
+            }
+
+            return tcs.Task;
+        }
+        //ASEF_NOI_BEGIN
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal IAlignCamera GetCamera()
+        {
+            return alignCamera_;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal Cognex.AlignSensorClasses.Interfaces.IInSight GetInternalCamera()
+        {
+            // Throws InvalidCastException when alignCamera_ is not an AlignCamera. Callers with a
+            // catch-all turn this into Unknown or false.
+            return ((AlignCamera)alignCamera_).GetImpl(true, false);
+        }
+
+        //ASEF_NOI_END
+
+
+        //ASEF_DECLARATIONS_BEGIN
+        private readonly IAlignCamera alignCamera_;
+        private readonly int featureID_;
+        //ASEF_DECLARATIONS_END
+    }
+}
