@@ -11,6 +11,7 @@ using Cognex.AlignmentSDK.Classes.Settings;
 using Cognex.AlignmentSDK.Enumerations;
 using Cognex.AlignSensorClasses;
 using Cognex.AlignSensorClasses.Services;
+using StrobeSettings = Cognex.AlignmentSDK.Classes.Settings.StrobeSettings;
 
 namespace Cognex.AlignmentSDK
 {

@@ -229,7 +229,7 @@ namespace Cognex.AlignmentSDK
 		{
 			// This check runs before any editing starts, so an unknown type fails without touching
 			// the display.
-			if (feature_.GetFeatureType() == FeatureType.Unknown)
+			if (feature_.GetFeatureType() == FeatureTypes.Unknown)
 			{
 				throw new InvalidOperationException("FeatureType is unknown");
 			}
@@ -266,7 +266,7 @@ namespace Cognex.AlignmentSDK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public async Task<IEditRegionCompletedInfo> BeginEditPatternSearchRegionAsync()
 		{
-			if (feature_.GetFeatureType() == FeatureType.Unknown)
+			if (feature_.GetFeatureType() == FeatureTypes.Unknown)
 			{
 				throw new InvalidOperationException("FeatureType is unknown");
 			}
@@ -299,7 +299,7 @@ namespace Cognex.AlignmentSDK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public async Task<IEditRegionCompletedInfo> BeginMaximizePatternSearchRegionAsync()
 		{
-			if (feature_.GetFeatureType() == FeatureType.Unknown)
+			if (feature_.GetFeatureType() == FeatureTypes.Unknown)
 			{
 				throw new InvalidOperationException("FeatureType is unknown");
 			}
@@ -333,7 +333,7 @@ namespace Cognex.AlignmentSDK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public async Task<IEditRegionCompletedInfo> BeginEditPatternOriginAsync()
 		{
-			if (feature_.GetFeatureType() == FeatureType.Unknown)
+			if (feature_.GetFeatureType() == FeatureTypes.Unknown)
 			{
 				throw new InvalidOperationException("FeatureType is unknown");
 			}

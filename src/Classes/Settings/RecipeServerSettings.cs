@@ -1,5 +1,4 @@
 using System;
-using Cognex.AlignmentSDK.Inspections.PatMax;
 using Cognex.AlignmentSDK.Interfaces.Settings;
 using Cognex.AlignSensorClasses;
 

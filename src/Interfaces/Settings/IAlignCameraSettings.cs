@@ -1,0 +1,7 @@
+namespace Cognex.AlignmentSDK.Interfaces.Settings
+{
+    public interface IAlignCameraSettings
+    {
+        int Version { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cognex.AlignmentSDK.Interfaces.Settings
+{
+    public interface IAlignSystemSettings
+    {
+        int Version { get; }
+    }
+}

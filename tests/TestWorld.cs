@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Cognex.AlignmentSDK;
+using Cognex.AlignmentSDK.Interfaces;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Cognex.AlignmentSDK.Tests
+{
+    /// <summary>
+    /// Points the stand-in network at a fresh copy of the shipped camera list, so each test starts
+    /// with free cameras; the edit callback may change the list first.
+    /// </summary>
+    internal static class TestWorld
+    {
+        internal static string Fresh(Func<string, string> edit = null)
+        {
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cameras.json");
+            string path = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N") + ".json");
+            string text = File.ReadAllText(shipped);
+            File.WriteAllText(path, edit == null ? text : edit(text));
+            Environment.SetEnvironmentVariable("STANDIN_CAMERAS", path);
+            return path;
+        }
+
+        internal static AlignSystemManager Manager()
+        {
+            var manager = new AlignSystemManager();
+            manager.RefreshCameraLists();
+            return manager;
+        }
+
+        internal static List<ICameraNetworkInfo> Free(AlignSystemManager manager, params string[] addresses)
+        {
+            var free = manager.GetUnusedCameraInfos();
+            return addresses.Select(a => free.Single(c => c.IPAddress.ToString() == a)).ToList();
+        }
+    }
+}
