@@ -15,14 +15,15 @@ namespace Cognex.AlignmentSDK
           [MethodImpl(MethodImplOptions.NoInlining)]
         internal static T WaitOnTaskWithoutBlockingUI<T>(Func<AutoResetEvent, object[], Task<T>> action, params object[] parameters)
         {
-            // The action must set this event when its work is done. The loop below exits only once
-            // it is signaled, so an action that never sets it keeps the caller looping.
+            // The action sets this event when its work is done. The loop below also exits once the
+            // task has ended, so an action that faults its task without setting the event ends the
+            // wait and its error surfaces from t.Result.
             AutoResetEvent waitEvent = new AutoResetEvent(false);
             Task<T> t = action(waitEvent, parameters);
 
             // We need to allow the function to return for some period of time to allow the 
             // UI to continue to update.
-            while (!waitEvent.WaitOne(TimeSpan.FromMilliseconds(10)))
+            while (!waitEvent.WaitOne(TimeSpan.FromMilliseconds(10)) && !t.IsCompleted)
             {
                 // Pending window messages are processed here, so UI event handlers can run again
                 // while this call is still waiting.

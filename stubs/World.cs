@@ -14,6 +14,8 @@ using Cognex.Alignment.AlignSensorClasses.Interfaces;
 using Cognex.InSight.Net;
 using Newtonsoft.Json;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Cognex.AlignmentSDK.Tests")]
+
 namespace Cognex.InSight
 {
     internal class StandInWorld

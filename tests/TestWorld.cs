@@ -33,6 +33,12 @@ namespace Cognex.AlignmentSDK.Tests
             return manager;
         }
 
+        /// <summary>The stand-in camera device at the address, for setting up a test.</summary>
+        internal static Cognex.InSight.CameraDevice Device(string address)
+        {
+            return Cognex.InSight.StandInWorld.Current.Find(address);
+        }
+
         internal static List<ICameraNetworkInfo> Free(AlignSystemManager manager, params string[] addresses)
         {
             var free = manager.GetUnusedCameraInfos();
