@@ -167,7 +167,7 @@ namespace Cognex.AlignmentSDK
 				int column = Convert.ToInt32(internalCamera_.GetValueAsFloat($"Target.{FeatureID}.Pattern.TrainRegion.Column"));
 				int wide = Convert.ToInt32(internalCamera_.GetValueAsFloat($"Target.{FeatureID}.Pattern.TrainRegion.Wide"));
 				int high = Convert.ToInt32(internalCamera_.GetValueAsFloat($"Target.{FeatureID}.Pattern.TrainRegion.High"));
-				return new Rectangle(row, column, wide, high);
+				return new Rectangle(column, row, wide, high);
 			}
 			catch
 			{
