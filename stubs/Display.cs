@@ -288,7 +288,7 @@ namespace Cognex.InSight.Controls.Display
             var matrix = new Matrix();
             matrix.Scale(scale, scale);
             matrix.Translate(size.Width / 2f, size.Height / 2f);
-            matrix.Rotate(90 * (int)orientation_);
+            matrix.Rotate(-90 * (int)orientation_);
             matrix.Translate(-image.Width / 2f, -image.Height / 2f);
             return matrix;
         }

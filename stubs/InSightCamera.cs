@@ -102,7 +102,7 @@ namespace Cognex.AlignSensorClasses
             lock (Device)
             {
                 if (Device.Image == null)
-                    Device.Image = new Bitmap(Device.Width, Device.Height, PixelFormat.Format24bppRgb);
+                    Device.Image = BlankImage();
                 foreach (int feature in FeatureIDs())
                     Device.Results[feature] = Run(feature);
             }
@@ -154,7 +154,7 @@ namespace Cognex.AlignSensorClasses
             lock (Device)
             {
                 if (Device.Image == null)
-                    Device.Image = new Bitmap(Device.Width, Device.Height, PixelFormat.Format24bppRgb);
+                    Device.Image = BlankImage();
                 Device.TrainedPatterns[feature] = Pixels(Region($"Target.{feature}.Pattern.TrainRegion"));
             }
         }
@@ -213,6 +213,15 @@ namespace Cognex.AlignSensorClasses
         public void SetEdgeWidth(int featureID, int value, int edgeID, bool wait) { SetCell(Edge(featureID, edgeID, "EdgeWidth"), value); }
         public CornerFindBy GetCornerFindBy(int featureID, int edgeID) { return (CornerFindBy)GetCell(Edge(featureID, edgeID, "FindBy")); }
         public void SetCornerFindBy(int featureID, CornerFindBy value, int edgeID, bool wait) { SetCell(Edge(featureID, edgeID, "FindBy"), (int)value); }
+
+        /// <summary>What a camera that was sent no image acquires: a uniform grey image of its size.</summary>
+        private Bitmap BlankImage()
+        {
+            var image = new Bitmap(Device.Width, Device.Height, PixelFormat.Format24bppRgb);
+            using (var graphics = Graphics.FromImage(image))
+                graphics.Clear(Color.Gray);
+            return image;
+        }
 
         private static string Edge(int featureID, int edgeID, string name)
         {
