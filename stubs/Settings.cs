@@ -7,6 +7,17 @@ using Cognex.AlignSensorClasses.Interfaces;
 
 namespace Cognex.AlignSensorClasses
 {
+    internal static class Copy
+    {
+        /// <summary>Copies every settable property of a settings object onto another of its type.</summary>
+        internal static void Properties<T>(T source, T target)
+        {
+            foreach (var property in typeof(T).GetProperties())
+                if (property.CanWrite)
+                    property.SetValue(target, property.GetValue(source));
+        }
+    }
+
     public class JCommunicationProtocol
     {
         public int ComProtocol { get; set; }
@@ -23,12 +34,7 @@ namespace Cognex.AlignSensorClasses
 
         public void SetJobServerSettings(JJobServer other)
         {
-            Enabled = other.Enabled;
-            Hostname = other.Hostname;
-            Directory = other.Directory;
-            UserName = other.UserName;
-            Password = other.Password;
-            Port = other.Port;
+            Copy.Properties(other, this);
         }
     }
 
@@ -49,18 +55,7 @@ namespace Cognex.AlignSensorClasses
 
         public void SetLogImageFtpSettings(JLogImageFtp other, bool apply)
         {
-            Enabled = other.Enabled;
-            Hostname = other.Hostname;
-            UserName = other.UserName;
-            Password = other.Password;
-            Port = other.Port;
-            LogFailImages = other.LogFailImages;
-            LogProductionImages = other.LogProductionImages;
-            LogTrainImages = other.LogTrainImages;
-            LogGraphics = other.LogGraphics;
-            ImageResolution = other.ImageResolution;
-            UseDateInFileName = other.UseDateInFileName;
-            UseTimeInFileName = other.UseTimeInFileName;
+            Copy.Properties(other, this);
         }
     }
 
@@ -74,11 +69,7 @@ namespace Cognex.AlignSensorClasses
 
         public void SetLogDataFtpSettings(JLogDataFtp other, bool apply)
         {
-            Enabled = other.Enabled;
-            Hostname = other.Hostname;
-            UserName = other.UserName;
-            Password = other.Password;
-            Port = other.Port;
+            Copy.Properties(other, this);
         }
     }
 
@@ -93,12 +84,7 @@ namespace Cognex.AlignSensorClasses
 
         public void SetFrom(JSNTPSettings other)
         {
-            AdjustForDayTimeSavings = other.AdjustForDayTimeSavings;
-            Enabled = other.Enabled;
-            HostName = other.HostName;
-            TimeZoneID = other.TimeZoneID;
-            UpdateFrequency = other.UpdateFrequency;
-            UseDHCP = other.UseDHCP;
+            Copy.Properties(other, this);
         }
     }
 
@@ -133,8 +119,7 @@ namespace Cognex.AlignSensorClasses
 
         public void SetSlmpConfiguration(JSlmpConfiguration other)
         {
-            foreach (var property in typeof(JSlmpConfiguration).GetProperties())
-                property.SetValue(this, property.GetValue(other));
+            Copy.Properties(other, this);
         }
     }
 
@@ -163,8 +148,7 @@ namespace Cognex.AlignSensorClasses
 
         public void SetAutoCalibrationSettings(JAutoCalibration other)
         {
-            foreach (var property in typeof(JAutoCalibration).GetProperties())
-                property.SetValue(this, property.GetValue(other));
+            Copy.Properties(other, this);
         }
     }
 

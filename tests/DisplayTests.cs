@@ -13,12 +13,6 @@ namespace Cognex.AlignmentSDK.Tests
 {
     public class DisplayTests
     {
-        private static IAlignSystem NewSystem(params string[] cameras)
-        {
-            TestWorld.Fresh();
-            var manager = TestWorld.Manager();
-            return manager.NewAlignSystem("Line1", "", TestWorld.Free(manager, cameras));
-        }
 
         private static string TempFile(string extension)
         {
@@ -28,7 +22,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void TheCameraDisplayShowsZoomsRotatesLoadsAndSavesTheImage()
         {
-            var camera = NewSystem("127.0.0.11").Cameras[0];
+            var camera = TestWorld.NewSystem("127.0.0.11").Cameras[0];
             using (var form = Ui.Window())
             {
                 var display = Ui.Host(form, (AlignCameraDisplay)AlignCameraDisplayFactory.Create(camera));
@@ -77,7 +71,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void LiveVideoCrossStatusBarAndToolbarSettingsAct()
         {
-            var camera = NewSystem("127.0.0.11").Cameras[0];
+            var camera = TestWorld.NewSystem("127.0.0.11").Cameras[0];
             using (var form = Ui.Window())
             {
                 var display = Ui.Host(form, (AlignCameraDisplay)AlignCameraDisplayFactory.Create(camera));
@@ -124,7 +118,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void TheSystemDisplayShowsEveryCameraAndActsOnTheSelectedOne()
         {
-            var system = NewSystem("127.0.0.11", "127.0.0.12");
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             system.Cameras.ForEach(c => c.GetFeature(1).AcquireAndRun());
             using (var form = Ui.Window())
             {

@@ -12,12 +12,6 @@ namespace Cognex.AlignmentSDK.Tests
 {
     public class EditTests
     {
-        private static IAlignSystem NewSystem()
-        {
-            TestWorld.Fresh();
-            var manager = TestWorld.Manager();
-            return manager.NewAlignSystem("Line1", "", TestWorld.Free(manager, "127.0.0.11"));
-        }
 
         private static IEditRegionCompletedInfo Finish(Task<IEditRegionCompletedInfo> task)
         {
@@ -33,7 +27,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void ARegionDraggedOnTheDisplayIsAcceptedOrCancelled()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11");
             var camera = system.Cameras[0];
             var feature = camera.GetFeature(1);
             var pattern = feature.GetPatternSetting();
@@ -78,7 +72,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void EditsRefuseASecondEditAndLiveModeAndTheOriginNeedsAMoveableOrigin()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11");
             var camera = system.Cameras[0];
             var pattern = camera.GetFeature(1).GetPatternSetting();
             using (var form = Ui.Window())

@@ -12,9 +12,7 @@ namespace Cognex.AlignmentSDK.Tests
     {
         private static IAlignCamera NewCamera(RecipeConfigurations configuration = RecipeConfigurations.OneCamera_TwoFeatures)
         {
-            TestWorld.Fresh();
-            var manager = TestWorld.Manager();
-            var system = manager.NewAlignSystem("Line1", "", TestWorld.Free(manager, "127.0.0.11"));
+            var system = TestWorld.NewSystem("127.0.0.11");
             system.SetSelectedRecipeConfiguration(configuration);
             return system.Cameras[0];
         }

@@ -10,17 +10,11 @@ namespace Cognex.AlignmentSDK.Tests
 {
     public class RecipeTests
     {
-        private static IAlignSystem NewSystem(params string[] cameras)
-        {
-            TestWorld.Fresh();
-            var manager = TestWorld.Manager();
-            return manager.NewAlignSystem("Line1", "", TestWorld.Free(manager, cameras));
-        }
 
         [Fact]
         public void RecipesAreMadeLoadedCopiedRemovedAndStayOnTheCamera()
         {
-            var system = NewSystem("127.0.0.11");
+            var system = TestWorld.NewSystem("127.0.0.11");
             var recipe = system.NewRecipe("Part A", "first part", RecipeConfigurations.OneCamera_TwoFeatures, calibrationIndex: 2);
             Assert.Equal("Part A", system.SelectedRecipe.Name);
             Assert.Equal(RecipeConfigurations.OneCamera_TwoFeatures, system.GetRecipe("Part A").GetRecipeMode());
@@ -50,7 +44,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void TheConfigurationDecidesTheCameraFeatures()
         {
-            var system = NewSystem("127.0.0.11");
+            var system = TestWorld.NewSystem("127.0.0.11");
             var camera = system.Cameras[0];
             system.SetSelectedRecipeConfiguration(RecipeConfigurations.OneCamera_TwoFeatures);
             Assert.Equal(FeatureTypes.Pattern, camera.GetFeature(2).GetFeatureType());
@@ -67,12 +61,12 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void ConfigurationsAreValidForTheirCameraCount()
         {
-            var one = NewSystem("127.0.0.11");
+            var one = TestWorld.NewSystem("127.0.0.11");
             Assert.False(one.IsRecipeConfigurationValid(RecipeConfigurations.None));
             Assert.True(one.IsRecipeConfigurationValid(RecipeConfigurations.None, true));
             Assert.True(one.IsRecipeConfigurationValid(RecipeConfigurations.OneCamera_ThreeFeatures));
             Assert.False(one.IsRecipeConfigurationValid(RecipeConfigurations.TwoCameras_OneFeaturePerCamera));
-            var two = NewSystem("127.0.0.11", "127.0.0.12");
+            var two = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             Assert.True(two.IsRecipeConfigurationValid(RecipeConfigurations.TwoCameras_OneFeaturePerCamera));
             Assert.False(two.IsRecipeConfigurationValid(RecipeConfigurations.OneCamera_OneFeature));
         }
@@ -80,7 +74,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void BadRecipeNamesTheLastRecipeAndAFullCameraAreRefused()
         {
-            var system = NewSystem("127.0.0.14");
+            var system = TestWorld.NewSystem("127.0.0.14");
             Assert.Throws<IndexOutOfRangeException>(() => system.RemoveRecipe("Default"));
             Assert.Throws<ArgumentNullException>(() => system.NewRecipe("", ""));
             Assert.Throws<Exception>(() => system.NewRecipe("DEFAULT", ""));

@@ -11,12 +11,6 @@ namespace Cognex.AlignmentSDK.Tests
 {
     public class SettingsTests
     {
-        private static IAlignSystem NewSystem()
-        {
-            TestWorld.Fresh();
-            var manager = TestWorld.Manager();
-            return manager.NewAlignSystem("Line1", "", TestWorld.Free(manager, "127.0.0.11", "127.0.0.12"));
-        }
 
         private class OtherSettings : IAlignSystemSettings
         {
@@ -26,7 +20,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void AChangedSettingsSetIsWhatTheNextReadGives()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             var settings = system.GetAlignSystemSettings();
             settings.RunUncalibrated = true;
             settings.FTP.PassiveTransfer = true;
@@ -67,7 +61,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void EachPartAppliesAlone()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             var settings = system.GetAlignSystemSettings();
             settings.FTP.PassiveTransfer = true;
             system.SetAlignSystemSettings(settings.FTP);
@@ -118,7 +112,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void AProtocolOrGatewayChangeRebootsTheSystem()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             var events = new List<string>();
             system.RebootStarted += (s, c) => events.Add("started");
             system.RebootCompleted += (s, c) => events.Add("completed");
@@ -142,7 +136,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void TheRecipeServerMovesTheRecipesAndLoggingMakesItsFolders()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             var settings = system.GetAlignSystemSettings();
             settings.RecipeServer.Enabled = true;
             settings.RecipeServer.Directory = "/align";
@@ -166,7 +160,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void TimeZoneHelpersAgreeAndTheLocatedServerFollowsSntp()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             var zones = SNTPSettings.GetAllTimeZones(system);
             Assert.NotEmpty(zones);
             string last = zones[zones.Count - 1];
@@ -208,7 +202,7 @@ namespace Cognex.AlignmentSDK.Tests
         [Fact]
         public void UnsupportedSettingsUnknownCamerasAndUnknownControllersAreRefused()
         {
-            var system = NewSystem();
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
             Assert.Throws<NotSupportedException>(() => system.SetAlignSystemSettings(new OtherSettings()));
             Assert.Throws<ArgumentNullException>(() => system.SetAlignSystemSettings(null));
             Assert.Throws<ArgumentOutOfRangeException>(() => system.SetAlignSystemSettings(StrobeSettings.DefaultSettings()));

@@ -33,6 +33,14 @@ namespace Cognex.AlignmentSDK.Tests
             return manager;
         }
 
+        /// <summary>A connected system of the given free cameras in a fresh world.</summary>
+        internal static IAlignSystem NewSystem(params string[] cameras)
+        {
+            Fresh();
+            var manager = Manager();
+            return manager.NewAlignSystem("Line1", "", Free(manager, cameras));
+        }
+
         /// <summary>The stand-in camera device at the address, for setting up a test.</summary>
         internal static Cognex.InSight.CameraDevice Device(string address)
         {
