@@ -217,8 +217,6 @@ namespace Cognex.InSight.Controls.Display
             set { scale_ = value; Invalidate(); }
         }
 
-        internal Rectangle EditRegion { get { return editRegion_; } }
-
         private Bitmap Image { get { return inSight_?.Device?.Image; } }
 
         public void DisplayApplicationGraphics(CvsGraphic[] graphics)

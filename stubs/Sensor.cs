@@ -119,8 +119,6 @@ namespace Cognex.AlignSensorClasses
         public bool IsSystemResetRequired { get { return store_.ResetRequired; } }
         public List<ClassRecipe> Recipes { get { return store_.Recipes; } }
         public ClassRecipe SelectedRecipe { get { return Recipes.FirstOrDefault(r => r.Name == store_.SelectedRecipe); } }
-        public bool RecipesOnJobServer { get { return store_.RecipesOnJobServer; } }
-        public IReadOnlyList<string> RootFolders { get { return store_.RootFolders; } }
         internal JSensor PendingSettings { get; private set; } = new JSensor();
         private int Capacity { get { return ((ClassInSight)MasterCamera)?.Device.RecipeCapacity ?? 0; } }
 
