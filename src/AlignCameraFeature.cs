@@ -139,14 +139,14 @@ namespace Cognex.AlignmentSDK
             EventHandler callback = null;
             try
             {
-                // The handler removes itself before completing. A second ResultsChanged would
-                // otherwise call SetResult on a completed source, which throws
-                // InvalidOperationException.
+                // The handler removes itself before completing. When the change fails, the handler
+                // stays attached until the next ResultsChanged; TrySetResult then leaves the
+                // already faulted source as it is, so that later call is not failed.
                 callback = (sender, e) =>
                 {
                     GetInternalCamera().InSightSensor.ResultsChanged -= callback;
                     signal?.Set();
-                    tcs.SetResult(true);
+                    tcs.TrySetResult(true);
                 };
                 // Subscribe before issuing the change, so a ResultsChanged raised during the call
                 // is not missed.

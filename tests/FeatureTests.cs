@@ -71,6 +71,17 @@ namespace Cognex.AlignmentSDK.Tests
         }
 
         [Fact]
+        public void AFailedTypeChangeLeavesLaterCallsWorking()
+        {
+            var camera = NewCamera();
+            Assert.Throws<AggregateException>(() => camera.GetFeature(7).SetFeatureType(FeatureTypes.FixtureAndCorner));
+            Assert.True(camera.GetFeature(1).AcquireAndRun());
+            Assert.Throws<AggregateException>(() => camera.GetFeature(7).SetFeatureType(FeatureTypes.FixtureAndCorner));
+            Assert.True(camera.GetFeature(2).SetFeatureType(FeatureTypes.FixtureAndCorner));
+            Assert.True(camera.GetFeature(2).AcquireAndRun());
+        }
+
+        [Fact]
         public void PatternSettingsRoundTripAndTheTrainRegionIsColumnThenRow()
         {
             var camera = NewCamera();
