@@ -326,7 +326,11 @@ namespace Cognex.AlignSensorClasses
                     Name = Name,
                     Description = Description,
                     System = store_,
-                    Cameras = InSights.Cast<ClassInSight>().Select(i => new CameraBackup { MAC = i.MACAddress, CameraID = i.CameraID, IsMaster = i.IsMaster, Store = i.Device.Store }).ToList()
+                    Cameras = InSights.Cast<ClassInSight>().Select(i => new CameraBackup
+                    {
+                        MAC = i.MACAddress, CameraID = i.CameraID, IsMaster = i.IsMaster, Store = i.Device.Store,
+                        IPAddress = i.Device.IPAddress, SubnetMask = i.Device.SubnetMask, Gateway = i.Device.Gateway
+                    }).ToList()
                 };
                 Directory.CreateDirectory(directory);
                 File.WriteAllText(Path.Combine(directory, SystemBackup.FileName), JsonConvert.SerializeObject(backup, Formatting.Indented));
@@ -337,18 +341,29 @@ namespace Cognex.AlignSensorClasses
             }
         }
 
-        internal void Restore(SystemBackup backup)
+        /// <summary>
+        /// Reads the backup into the sensor. When a camera's address differs from the backup's,
+        /// the callback, if given, is asked once whether the backed-up network settings return.
+        /// </summary>
+        internal void Restore(SystemBackup backup, Func<bool> overwriteIPAddress)
         {
+            var cameras = InSights.Cast<ClassInSight>().Select(i => new { i.Device, Backup = backup.Cameras.FirstOrDefault(c => c.MAC == i.MACAddress) })
+                                  .Where(c => c.Backup != null).ToList();
+            bool overwrite = cameras.Any(c => c.Device.IPAddress != c.Backup.IPAddress) && overwriteIPAddress != null && overwriteIPAddress();
             store_.Recipes.Clear();
             store_.Recipes.AddRange(backup.System.Recipes);
             store_.SelectedRecipe = backup.System.SelectedRecipe;
             store_.RecipesOnJobServer = backup.System.RecipesOnJobServer;
             PendingSettings = new JSensor(backup.System.Settings);
-            foreach (ClassInSight inSight in InSights)
+            foreach (var camera in cameras)
             {
-                var camera = backup.Cameras.FirstOrDefault(c => c.MAC == inSight.MACAddress);
-                if (camera != null)
-                    inSight.Device.Store = camera.Store;
+                camera.Device.Store = camera.Backup.Store;
+                if (overwrite)
+                {
+                    camera.Device.IPAddress = camera.Backup.IPAddress;
+                    camera.Device.SubnetMask = camera.Backup.SubnetMask;
+                    camera.Device.Gateway = camera.Backup.Gateway;
+                }
             }
         }
     }
@@ -368,6 +383,9 @@ namespace Cognex.AlignSensorClasses
         public int CameraID { get; set; }
         public bool IsMaster { get; set; }
         public Cognex.InSight.CameraStore Store { get; set; }
+        public string IPAddress { get; set; }
+        public string SubnetMask { get; set; }
+        public string Gateway { get; set; }
     }
 }
 

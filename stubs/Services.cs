@@ -161,7 +161,7 @@ namespace Cognex.AlignSensorClasses.Services
                         classSensor.AddCamera(new ClassInSight(host.Device, camera.CameraID) { IsMaster = camera.IsMaster });
                 }
             }
-            classSensor.Restore(backup);
+            classSensor.Restore(backup, overwriteIPAddress);
         }
     }
 }

@@ -48,6 +48,22 @@ namespace Cognex.AlignmentSDK.Tests
         }
 
         [Fact]
+        public void RestoreAsksBeforeItPutsBackTheBackedUpAddress()
+        {
+            var system = TestWorld.NewSystem("127.0.0.11", "127.0.0.12");
+            string folder = Folder();
+            Assert.True(system.Backup(folder));
+            TestWorld.Device("127.0.0.12").IPAddress = "127.0.0.22";
+            int asked = 0;
+            Assert.True(system.Restore(folder, () => { asked++; return false; }));
+            Assert.Equal(1, asked);
+            Assert.Equal("127.0.0.22", system.Cameras[1].IPAddress.ToString());
+            Assert.True(system.Restore(folder, () => { asked++; return true; }));
+            Assert.Equal(2, asked);
+            Assert.Equal("127.0.0.12", system.Cameras[1].IPAddress.ToString());
+        }
+
+        [Fact]
         public void BackupAndRestoreReportFailures()
         {
             TestWorld.Fresh();
