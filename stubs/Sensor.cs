@@ -347,22 +347,22 @@ namespace Cognex.AlignSensorClasses
         /// </summary>
         internal void Restore(SystemBackup backup, Func<bool> overwriteIPAddress)
         {
-            var cameras = InSights.Cast<ClassInSight>().Select(i => new { i.Device, Backup = backup.Cameras.FirstOrDefault(c => c.MAC == i.MACAddress) })
-                                  .Where(c => c.Backup != null).ToList();
-            bool overwrite = cameras.Any(c => c.Device.IPAddress != c.Backup.IPAddress) && overwriteIPAddress != null && overwriteIPAddress();
+            bool overwrite = InSights.Any(i => backup.Cameras.Any(c => c.MAC == i.MACAddress && c.IPAddress != i.IPAddress)) && overwriteIPAddress != null && overwriteIPAddress();
             store_.Recipes.Clear();
             store_.Recipes.AddRange(backup.System.Recipes);
             store_.SelectedRecipe = backup.System.SelectedRecipe;
             store_.RecipesOnJobServer = backup.System.RecipesOnJobServer;
             PendingSettings = new JSensor(backup.System.Settings);
-            foreach (var camera in cameras)
+            foreach (ClassInSight inSight in InSights)
             {
-                camera.Device.Store = camera.Backup.Store;
-                if (overwrite)
+                var camera = backup.Cameras.FirstOrDefault(c => c.MAC == inSight.MACAddress);
+                if (camera != null)
+                    inSight.Device.Store = camera.Store;
+                if (camera != null && overwrite)
                 {
-                    camera.Device.IPAddress = camera.Backup.IPAddress;
-                    camera.Device.SubnetMask = camera.Backup.SubnetMask;
-                    camera.Device.Gateway = camera.Backup.Gateway;
+                    inSight.Device.IPAddress = camera.IPAddress;
+                    inSight.Device.SubnetMask = camera.SubnetMask;
+                    inSight.Device.Gateway = camera.Gateway;
                 }
             }
         }
