@@ -118,10 +118,12 @@ namespace Cognex.AlignmentSDK
             }
             catch (AlignSensorClasses.Exceptions.InvalidFirmwareException ex)
             {
+                sensorManager_.RefreshReady -= callback;
                 tcs.SetException(new Exceptions.InvalidFirmwareException(ex.Message));
             }
             catch (Exception ex)
             {
+                sensorManager_.RefreshReady -= callback;
                 tcs.SetException(ex);
             }
 

@@ -87,6 +87,22 @@ namespace Cognex.AlignmentSDK.Tests
         }
 
         [Fact]
+        public void AFailedRefreshLeavesTheNextRefreshWorking()
+        {
+            TestWorld.Fresh();
+            var manager = TestWorld.Manager();
+            manager.NewAlignSystem("Line1", "", TestWorld.Free(manager, "127.0.0.11", "127.0.0.12")).Disconnect();
+            var master = TestWorld.Device("127.0.0.11").Member;
+            TestWorld.Device("127.0.0.11").Member = null;
+            Assert.Throws<AggregateException>(() => manager.RefreshCameraLists());
+            TestWorld.Device("127.0.0.11").Member = master;
+            int added = 0;
+            manager.AlignSystemAdded += (s, a) => added++;
+            manager.RefreshCameraLists();
+            Assert.Equal(1, added);
+        }
+
+        [Fact]
         public void FreeAndMisconfiguredCamerasAreListedApart()
         {
             TestWorld.Fresh();
