@@ -156,7 +156,7 @@ namespace Cognex.AlignmentSDK
         /// One acquisition; completes on the camera's next ResultsChanged.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal Task AcquireAsync()
+        internal Task<bool> AcquireAsync()
         {
             var tcs = new TaskCompletionSource<bool>();
             IInSight impl = GetImpl(true, true);

@@ -1111,11 +1111,10 @@ namespace Cognex.AlignmentSDK
 				ProcessNewSettings();
 		}
 		/// <summary>
-		/// This method is async void, so the caller does not wait for the acquire or anything after
-		/// it, and exceptions from it do not reach the caller. Everything after the await,
-		/// including ProcessNewSettings, runs only after the caller has already returned.
+		/// Waits for the acquire with the new resolution while UI messages are pumped, so its
+		/// exceptions reach the caller and ProcessNewSettings runs before the caller returns.
 		/// </summary>
-		private async void SetDisplayImageResolutionSettingsInternal(DisplayImageResolutionSettings settings, bool Process = true)
+		private void SetDisplayImageResolutionSettingsInternal(DisplayImageResolutionSettings settings, bool Process = true)
 		{
 			var camera = this.GetCameraByCameraID(settings.CameraID);
 			if (camera == null)
@@ -1155,7 +1154,7 @@ namespace Cognex.AlignmentSDK
             if (toggle)
                 alignCamera.GetImpl(true, false).Online(true);
 
-            await alignCamera.AcquireAsync();
+            TaskHelper.WaitOnTaskWithoutBlockingUI((signal, parameters) => alignCamera.AcquireAsync());
 
 			if (Process)
 				ProcessNewSettings();

@@ -207,6 +207,7 @@ namespace Cognex.AlignmentSDK.Tests
             Assert.Throws<ArgumentNullException>(() => system.SetAlignSystemSettings(null));
             Assert.Throws<ArgumentOutOfRangeException>(() => system.SetAlignSystemSettings(StrobeSettings.DefaultSettings()));
             Assert.Throws<ArgumentOutOfRangeException>(() => system.SetAlignSystemSettings(RobotMountedSettings.DefaultSettings()));
+            Assert.Throws<ArgumentOutOfRangeException>(() => system.SetAlignSystemSettings(DisplayImageResolutionSettings.DefaultSettings()));
             Assert.Throws<ArgumentOutOfRangeException>(() => system.GetAlignSystemSettings().AutoCalibration.GetAutoCalibrationSettingsForCameraID(3));
 
             var slmp = PLCSettings_SLMP.DefaultSettings();
