@@ -84,11 +84,12 @@ namespace Cognex.AlignmentSDK
 		}
 
 		/// <summary>
-		/// Delegates to Equals, so this is value equality, not reference equality.
+		/// Delegates to Equals, so this is value equality, not reference equality. A null lhs equals
+		/// only a null rhs.
 		/// </summary>
 		public static bool operator ==(AlignSystem lhs, IAlignSystem rhs)
 		{
-			return lhs.Equals(rhs);
+			return lhs?.Equals(rhs) ?? rhs is null;
 		}
 
 		public static bool operator !=(AlignSystem lhs, IAlignSystem rhs)
@@ -97,15 +98,15 @@ namespace Cognex.AlignmentSDK
 		}
 
 		/// <summary>
-		/// Combines the camera count, the cached name and the camera list instance. For example, 2
-		/// cameras give 13 * 7 + 2 = 93 after the first step.
+		/// Combines what Equals compares: the camera count, the name and the set of MAC addresses.
+		/// For example, 2 cameras give 13 * 7 + 2 = 93 after the first step.
 		/// </summary>
 		public override int GetHashCode()
 		{
 			var value = 13;
-			value = (value * 7) + this.Cameras.Count.GetHashCode();
-			value = (value * 7) + name_.GetHashCode();
-			value = (value * 7) + Cameras.GetHashCode();
+			value = (value * 7) + (sensor_?.InSights.Count ?? 0).GetHashCode();
+			value = (value * 7) + Name.GetHashCode();
+			value = (value * 7) + (sensor_?.InSights.Select(i => i.MACAddress).Distinct().Aggregate(0, (hash, mac) => hash ^ (mac?.GetHashCode() ?? 0)) ?? 0);
 			return value;
 		}
 

@@ -24,6 +24,10 @@ namespace Cognex.AlignmentSDK.Tests
             system.Disconnect();
             IAlignSystem again = AlignSystemFactory.CreateAsync(IPAddress.Parse("127.0.0.11")).Result;
             Assert.Equal(system, again);
+            Assert.Equal(system.GetHashCode(), again.GetHashCode());
+            AlignSystem none = null;
+            Assert.True(none == null);
+            Assert.False(none == again);
             again.Disconnect();
         }
 
