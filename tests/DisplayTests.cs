@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using Cognex.AlignmentSDK.Controls;
 using Cognex.AlignmentSDK.Interfaces;
@@ -157,6 +158,22 @@ namespace Cognex.AlignmentSDK.Tests
                 display.DisconnectAlignSystem();
                 Assert.Empty(display.GetSubDisplays());
                 Assert.Null(display.ConnectedAlignSystem);
+            }
+        }
+
+        [Fact]
+        public void FourCamerasFillATwoByTwoGrid()
+        {
+            TestWorld.Fresh();
+            TestWorld.Device("127.0.0.11").System = new Cognex.InSight.SystemStore();
+            for (int id = 1; id <= 4; id++)
+                TestWorld.Device("127.0.0.1" + id).Member = new Cognex.InSight.Membership { SystemName = "Grid", CameraID = id, IsMaster = id == 1, MasterMAC = "00:D0:24:00:00:11" };
+            var system = AlignSystemFactory.Create(IPAddress.Parse("127.0.0.11"));
+            using (var form = Ui.Window())
+            {
+                var subs = Ui.Host(form, new AlignSystemDisplay(system)).GetSubDisplays().Cast<Control>().ToList();
+                Assert.Equal(new[] { subs[0].Right, subs[0].Bottom, subs[2].Right, subs[1].Bottom },
+                             new[] { subs[1].Left, subs[2].Top, subs[3].Left, subs[3].Top });
             }
         }
     }

@@ -672,8 +672,10 @@ namespace Cognex.AlignmentSDK.Controls
                     // square root of the number of cameras
                     double sqrtOfN = Math.Round(Math.Sqrt(n));
 
-                    // number of cameras to place horizontally
-                    double dispPerRow = (n - (n % sqrtOfN)) / ((sqrtOfN - 1) > 0.0 ? (sqrtOfN - 1) : 1.0);
+                    // number of cameras to place horizontally: n / sqrtOfN when they fill whole
+                    // rows (four cameras give two rows of two), else the first rows share
+                    // n - (n % sqrtOfN) and the last row holds the rest
+                    double dispPerRow = (n % sqrtOfN == 0) ? n / sqrtOfN : (n - (n % sqrtOfN)) / ((sqrtOfN - 1) > 0.0 ? (sqrtOfN - 1) : 1.0);
 
                     // padding from left for each display
                     double padXDispLeft = 0.0;
