@@ -292,18 +292,20 @@ namespace Cognex.AlignmentSDK
                     callback = (sender, cvsEditEventArg) =>
                     {
                         alignCameraDisplay.getInternalDisplay().EditGraphicsCompleted -= callback;
-                        tcs.SetResult(new EditRegionCompletedInfo(cvsEditEventArg.Accept, EnumerationConverters.EditRegionTypeConverter(regionType), this));
+                        tcs.TrySetResult(new EditRegionCompletedInfo(cvsEditEventArg.Accept, EnumerationConverters.EditRegionTypeConverter(regionType), this));
                     };
 
                     EventHandler callbackMaximizeRegion = null;
                     callbackMaximizeRegion = (sender, e) =>
                     {
                         alignCameraDisplay.getInternalDisplay().ResultsChanged -= callbackMaximizeRegion;
-                        tcs.SetResult(new EditRegionCompletedInfo(true, EnumerationConverters.EditRegionTypeConverter(regionType), this));
+                        tcs.TrySetResult(new EditRegionCompletedInfo(true, EnumerationConverters.EditRegionTypeConverter(regionType), this));
                     };
                     
                     // Only one of the two handlers is attached. Each removes itself before
-                    // completing, so the source is completed at most once.
+                    // completing, so the source is completed at most once. When the edit fails to
+                    // start, the handler stays attached until the display's next event; TrySetResult
+                    // then leaves the already faulted source as it is, so that later edit is not failed.
                     if (regionType == DisplayRegionType.ResultRegion)
                     {
                         alignCameraDisplay.getInternalDisplay().ResultsChanged += callbackMaximizeRegion;

@@ -477,6 +477,7 @@ namespace Cognex.AlignmentSDK
             }
             catch (Exception e)
             {
+                sensor_.RecipeLoaded -= callback;
                 tcs.SetException(e);
             }
 
@@ -622,9 +623,10 @@ namespace Cognex.AlignmentSDK
         public bool Backup(string backupDirectory)
         {
 
-			var result = true;
+			var result = this.GetImpl() is Cognex.AlignSensorClasses.ClassSensor;
 
-			// The backup only runs on a ClassSensor. For other sensor types the result stays true.
+			// The backup only runs on a ClassSensor. For other sensor types nothing is backed up and
+			// the result is false.
 			if (this.GetImpl() is Cognex.AlignSensorClasses.ClassSensor cs)
 			{
 				// BackupFailed may report a failure without throwing, so its handler also clears
