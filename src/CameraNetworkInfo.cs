@@ -238,6 +238,13 @@ namespace Cognex.AlignmentSDK
                 monitor.Enabled = true;
                 monitor.PingInterval = 0;
                 monitor.Refresh();
+
+                // A canceled wait releases the monitor too, so it does not go on scanning.
+                tcs.Task.ContinueWith(t =>
+                {
+                    monitor.HostsChanged -= callback;
+                    monitor.Enabled = false;
+                }, TaskContinuationOptions.ExecuteSynchronously);
             }
             catch (Exception ex)
             {

@@ -48,8 +48,8 @@ namespace Cognex.AlignmentSDK
                 if ((cancelTokenSource != null) && (cancelTokenSource.IsCancellationRequested))
                 {
                     // Cancellation ends the wait by moving the shared source into the canceled
-                    // state.
-                    tcs.SetCanceled();
+                    // state, unless the action has just completed it.
+                    tcs.TrySetCanceled();
                 }
             }
 
@@ -64,8 +64,10 @@ namespace Cognex.AlignmentSDK
         {
             var tcs = new TaskCompletionSource<T>();
             // If the function hands back this source's task, canceling the token cancels it.
-            // TrySetCanceled ignores a source that has already completed.
-            cancelTokenSource.Token.Register(() => tcs.TrySetCanceled());
+            // TrySetCanceled ignores a source that has already completed. The registration is
+            // released once the source completes, so it does not stay on a long-lived token.
+            var registration = cancelTokenSource.Token.Register(() => tcs.TrySetCanceled());
+            tcs.Task.ContinueWith(t => registration.Dispose());
 
             return func.Invoke(tcs, cancelTokenSource, parameters);
         }
