@@ -363,6 +363,9 @@ namespace Cognex.AlignmentSDK.Controls
                     {
                         acDisp.StateChanged -= DispClass_StateChanged;
                     }
+
+                    // The sub display is not used again: SetAlignSystem creates new ones.
+                    (disp as Control)?.Dispose();
                 }
 
                 this.DisplayContainer.Panel1.Controls.Clear();
