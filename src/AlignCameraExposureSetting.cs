@@ -26,7 +26,6 @@ namespace Cognex.AlignmentSDK
             cameraID_ = cameraID;
         }
 
-        //ASEF_REDIRECT_TAG_7QqAUBhH:properties.addCSharpEnumPropertyRedirect:AlignCameraExposureSetting:public:ExposureSettingTypes:ExposureType:property-get:fieldName=exposureType_
         public ExposureSettingTypes ExposureType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -35,9 +34,7 @@ namespace Cognex.AlignmentSDK
                 return exposureType_;
             }
         }
-        //ASEF_END_TAG_7QqAUBhH
 
-        //ASEF_REDIRECT_TAG_EffK7wOD:properties.addCSharpIntPropertyRedirect:AlignCameraExposureSetting:public:ExposureSettingID:property-get:fieldName=exposureID_
         public int ExposureSettingID
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -46,9 +43,7 @@ namespace Cognex.AlignmentSDK
                 return exposureID_;
             }
         }
-        //ASEF_END_TAG_EffK7wOD
 
-        //ASEF_REDIRECT_TAG_I4cSZSI7:properties.addCSharpFloatPropertyRedirect:AlignCameraExposureSetting:public:ExposureTime:property-get:wrappedField=exposureTime_
         public float ExposureTime
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -57,9 +52,7 @@ namespace Cognex.AlignmentSDK
                 return exposureTime_;
             }
         }
-        //ASEF_END_TAG_I4cSZSI7
 
-        //ASEF_REDIRECT_TAG_olvFQl8g:properties.addCSharpBooleanPropertyRedirect:AlignCameraExposureSetting:public:LightEnable:property-get:fieldName=lightMode_
         public bool LightEnable
         {
             // Backed by the lightMode constructor argument. The name differs, but the value is the
@@ -70,9 +63,7 @@ namespace Cognex.AlignmentSDK
                 return lightMode_;
             }
         }
-        //ASEF_END_TAG_olvFQl8g
 
-        //ASEF_REDIRECT_TAG_s8XsHXAf:properties.addCSharpFloatPropertyRedirect:AlignCameraExposureSetting:public:LightIntensity:property-get:fieldName=lightIntensity_
         public float LightIntensity
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -81,9 +72,7 @@ namespace Cognex.AlignmentSDK
                 return lightIntensity_;
             }
         }
-        //ASEF_END_TAG_s8XsHXAf
 
-        //ASEF_REDIRECT_TAG_kXE0yTa6:properties.addCSharpIntPropertyRedirect:AlignCameraExposureSetting:public:CameraID:property-get:fieldName=cameraID_
         public int CameraID
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,16 +81,12 @@ namespace Cognex.AlignmentSDK
                 return cameraID_;
             }
         }
-        //ASEF_END_TAG_kXE0yTa6
 
-
-        //ASEF_DECLARATIONS_BEGIN
         private readonly ExposureSettingTypes exposureType_;
         private readonly int cameraID_;
         private readonly bool lightMode_;
         private readonly float lightIntensity_;
         private readonly int exposureID_;
         private readonly float exposureTime_;
-        //ASEF_DECLARATIONS_END
     }
 }

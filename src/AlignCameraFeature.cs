@@ -25,10 +25,7 @@ namespace Cognex.AlignmentSDK
             alignCamera_ = alignCamera;
         }
 
-        //ASEF_REDIRECT_TAG_E1SelJbz:events.addCSharpEventRedirect:AlignCameraFeature:public:EventHandler:events:EditRegionCompleted:IEditRegionCompletedInfo
         public event EventHandler<IEditRegionCompletedInfo> EditRegionCompleted;
-        //ASEF_END_TAG_E1SelJbz
-        //ASEF_NOI_BEGIN
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void OnEditRegionCompleted(IEditRegionCompletedInfo info)
         {
@@ -40,9 +37,7 @@ namespace Cognex.AlignmentSDK
             }
             catch { }
         }
-        //ASEF_NOI_END
 
-        //ASEF_REDIRECT_TAG_rHDPztsy:properties.addCSharpIntPropertyRedirect:AlignCameraFeature:public:ExposureSettingID:property-getter:fieldName=featureID
         public int ExposureSettingID
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -54,9 +49,7 @@ namespace Cognex.AlignmentSDK
                 return ((featureID_ - 1) % 2) + 1;
             }
         }
-        //ASEF_END_TAG_rHDPztsy
 
-        //ASEF_REDIRECT_TAG_aEzAxMvJ:properties.addCSharpIntPropertyRedirect:AlignCameraFeature:public:FeatureID:property-getter:fieldName=featureID
         public int FeatureID
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -65,9 +58,7 @@ namespace Cognex.AlignmentSDK
                 return featureID_;
             }
         }
-        //ASEF_END_TAG_aEzAxMvJ
 
-        //ASEF_REDIRECT_TAG_DNPyuhDJ:properties.addCSharpIntPropertyRedirect:AlignCameraFeature:public:CameraID:property-getter:wrapperProperty=alignCamera_,wrappedProperty=CameraID
         public int CameraID
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -76,9 +67,7 @@ namespace Cognex.AlignmentSDK
                 return alignCamera_.CameraID;
             }
         }
-        //ASEF_END_TAG_DNPyuhDJ
 
-        //ASEF_REDIRECT_TAG_LLPXoJOC:methods.addCSharpEnumMethodRedirect:AlignCameraFeature:public:FeatureTypes:GetFeatureType:parameters:wrappedMethod=InternalImpl.GetFeatureType,wrappedIndex=featureID_,wrappedReturnType=FeatureType
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FeatureTypes GetFeatureType()
         {
@@ -101,9 +90,7 @@ namespace Cognex.AlignmentSDK
                 return FeatureTypes.Unknown;
             }
         }
-        //ASEF_END_TAG_LLPXoJOC
 
-        //ASEF_REDIRECT_TAG_lnZRzYzA:methods.addCSharpMethodRedirect:AlignCameraFeature:public:SynchronousExec:SetFeatureType:parameters:newFeatureType=FeatureTypes:wrappedMethod=SetFeatureTypeTaskWrapper,wrappedParameters=newFeatureType,wrappedIndex=featureID_,wrappedBool=false,isWrappedTaskMethod=True
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetFeatureType(FeatureTypes newFeatureType)
         {
@@ -160,17 +147,13 @@ namespace Cognex.AlignmentSDK
 
             return tcs.Task;
         }
-        //ASEF_END_TAG_lnZRzYzA
 
-        //ASEF_REDIRECT_TAG_PvXIwvdS:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeaturePatternSetting:GetPatternSetting:parameters:wrappedInterfaceClass=AlignCameraFeaturePatternSetting,wrappedParameters=(this)
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IAlignCameraFeaturePatternSetting GetPatternSetting()
         {
             return new AlignCameraFeaturePatternSetting(this);
         }
-        //ASEF_END_TAG_PvXIwvdS
 
-        //ASEF_REDIRECT_TAG_mVafTutN:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeatureEdgeSetting:GetEdge0Setting:parameters:wrappedInterfaceClass=AlignCameraFeatureEdgeSetting,wrappedParameters=this;0
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IAlignCameraFeatureEdgeSetting GetEdge0Setting()
         {
@@ -182,9 +165,7 @@ namespace Cognex.AlignmentSDK
             }
             return new AlignCameraFeatureEdgeSetting(this, 0);
         }
-        //ASEF_END_TAG_mVafTutN
 
-        //ASEF_REDIRECT_TAG_qnvQTXlu:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeatureEdgeSetting:GetEdge1Setting:parameters:wrappedInterfaceClass=AlignCameraFeatureEdgeSetting,wrappedParameters=this;1
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IAlignCameraFeatureEdgeSetting GetEdge1Setting()
         {
@@ -194,9 +175,7 @@ namespace Cognex.AlignmentSDK
             }
             return new AlignCameraFeatureEdgeSetting(this, 1);
         }
-        //ASEF_END_TAG_qnvQTXlu
 
-        //ASEF_REDIRECT_TAG_eRAcsFOj:methods.addCSharpMethodRedirect:AlignCameraFeature:public:SynchronousExec:Train:parameters:wrappedMethod=InternalImpl.ClickButton,wrappedParameters=String.Format("Target.{0}.Pattern.Train", featureID_),wrappedBool=false
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Train()
         {
@@ -209,7 +188,7 @@ namespace Cognex.AlignmentSDK
                     case FeatureTypes.Unknown:
                         return false;
                     default:
-                        GetInternalCamera().ClickButton(String.Format("Target.{0}.Pattern.Train", featureID_)); //ASEF_CONDITIONAL:wrappedBool==false 
+                        GetInternalCamera().ClickButton(String.Format("Target.{0}.Pattern.Train", featureID_));
                         break;
                 }
 
@@ -229,9 +208,7 @@ namespace Cognex.AlignmentSDK
                 return false;
             }
         }
-        //ASEF_END_TAG_eRAcsFOj
 
-        //ASEF_REDIRECT_TAG_ZRyRDQTq:methods.addCSharpMethodRedirect:AlignCameraFeature:public:SynchronousExec:AcquireAndRun:parameters:wrappedMethod=AlignCameraImpl.ManualAcquire,wrappedBool=false,wrappedType=AlignCamera,wrappedReflectionFrom=alignCamera_,wrappedUseCast=Cast
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AcquireAndRun()
         {
@@ -251,9 +228,7 @@ namespace Cognex.AlignmentSDK
                 return false;
             }
         }
-        //ASEF_END_TAG_ZRyRDQTq
 
-        //ASEF_REDIRECT_TAG_xJxYNQUM:methods.addCSharpInterfaceMethodRedirect:AlignCameraFeature:public:IAlignCameraFeatureResult:GetResult:parameters:wrappedInterfaceClass=CameraFeatureResult,wrappedParameters=InternalImpl.GetTargetInfo(featureID_)
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IAlignCameraFeatureResult GetResult()
         {
@@ -261,9 +236,7 @@ namespace Cognex.AlignmentSDK
             // taken at this moment.
             return new CameraFeatureResult(GetInternalCamera().GetTargetInfo(featureID_));
         }
-        //ASEF_END_TAG_xJxYNQUM
 
-        //ASEF_REDIRECT_TAG_tBjOpIXE:methods.addCSharpMethodRedirect:AlignCameraFeature:internal:Task<IEditRegionCompletedInfo>:PerformEditRegionAwait:parameters:wrappedMethod=InternalImpl.StartEditRegion,wrappedParameters=((AlignCameraDisplay)alignCamera_.ConnectedDisplay).getInternalDisplay();featureID_;regionType
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Task<IEditRegionCompletedInfo> PerformEditRegionAwait(DisplayRegionType regionType)
         {
@@ -335,7 +308,7 @@ namespace Cognex.AlignmentSDK
 
             return tcs.Task;
         }
-        //ASEF_NOI_BEGIN
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal IAlignCamera GetCamera()
         {
@@ -350,12 +323,7 @@ namespace Cognex.AlignmentSDK
             return ((AlignCamera)alignCamera_).GetImpl(true, false);
         }
 
-        //ASEF_NOI_END
-
-
-        //ASEF_DECLARATIONS_BEGIN
         private readonly IAlignCamera alignCamera_;
         private readonly int featureID_;
-        //ASEF_DECLARATIONS_END
     }
 }

@@ -23,7 +23,6 @@ namespace Cognex.AlignmentSDK
             score_ = targetInfo.Score;
         }
 
-        //ASEF_REDIRECT_TAG_QMikfvH6:properties.addCSharpDoublePropertyRedirect:CameraFeatureResult:public:PoseX:property-get:wrappedField=poseX_
         public double PoseX
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -32,9 +31,7 @@ namespace Cognex.AlignmentSDK
                 return poseX_;
             }
         }
-        //ASEF_END_TAG_QMikfvH6
 
-        //ASEF_REDIRECT_TAG_YVvGEIsP:properties.addCSharpDoublePropertyRedirect:CameraFeatureResult:public:PoseY:property-get:wrappedField=poseY_
         public double PoseY
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,9 +40,7 @@ namespace Cognex.AlignmentSDK
                 return poseY_;
             }
         }
-        //ASEF_END_TAG_YVvGEIsP
 
-        //ASEF_REDIRECT_TAG_4sg54eWg:properties.addCSharpDoublePropertyRedirect:CameraFeatureResult:public:Angle:property-get:wrappedField=angle_
         public double Angle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -54,9 +49,7 @@ namespace Cognex.AlignmentSDK
                 return angle_;
             }
         }
-        //ASEF_END_TAG_4sg54eWg
 
-        //ASEF_REDIRECT_TAG_0BW1ptVO:properties.addCSharpDoublePropertyRedirect:CameraFeatureResult:public:Score:property-get:wrappedField=score_
         public double Score
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -65,14 +58,10 @@ namespace Cognex.AlignmentSDK
                 return score_;
             }
         }
-        //ASEF_END_TAG_0BW1ptVO
 
-
-        //ASEF_DECLARATIONS_BEGIN
         private readonly double score_;
         private readonly double angle_;
         private readonly double poseX_;
         private readonly double poseY_;
-        //ASEF_DECLARATIONS_END
     }
 }

@@ -10,7 +10,6 @@ namespace Cognex.AlignmentSDK
     /// </summary>
     public class ConfigureCameraNetworkInfoResult : IConfigureCameraNetworkInfoResult
     {
-        //ASEF_CONSTRUCTORS_BEGIN
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ConfigureCameraNetworkInfoResult()
         {
@@ -24,9 +23,7 @@ namespace Cognex.AlignmentSDK
             // check both.
             this.ManualPowerCycleRequired = internalImpl.ManualPowerCycleRequired;
         }
-        //ASEF_CONSTRUCTORS_END
 
-        //ASEF_REDIRECT_TAG_fwNjduYw:properties.addCSharpBooleanPropertyRedirect:ConfigureCameraNetworkInfoResult:public:ManualPowerCycleRequired:property-get-set:fieldName=manualPowerCycleRequired_
         public bool ManualPowerCycleRequired
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -40,9 +37,7 @@ namespace Cognex.AlignmentSDK
                 manualPowerCycleRequired_ = value;
             }
         }
-        //ASEF_END_TAG_fwNjduYw
 
-        //ASEF_REDIRECT_TAG_gLGuwZ8K:properties.addCSharpBooleanPropertyRedirect:ConfigureCameraNetworkInfoResult:public:Success:property-get-set:fieldName=success_
         public bool Success
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -56,12 +51,8 @@ namespace Cognex.AlignmentSDK
                 success_ = value;
             }
         }
-        //ASEF_END_TAG_gLGuwZ8K
 
-
-        //ASEF_DECLARATIONS_BEGIN
         private bool manualPowerCycleRequired_;
         private bool success_;
-        //ASEF_DECLARATIONS_END
     }
 }
