@@ -465,7 +465,7 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         /// <summary>
         /// Internal method to return the datastructure used to used to get and set the PLCSETTINSG_SLMP class.
         /// </summary>
-        /// <returns>Returns the protected datastructure that the PLCSETTINGS_SLMP class uses to get and set.</returns>
+        /// <returns>Returns the protected datastructure that the PLCSettings_SLMP class uses to get and set.</returns>
         internal JSlmpConfiguration GetImpl()
         {
             // Gives internal callers the configuration these properties read and write.
