@@ -176,8 +176,8 @@ namespace Cognex.AlignmentSDK
         public bool GetInformationEnabled()
         {
             string edgeIDShowEdgeInfoStr = String.Format("Target.{0}.CornerFinder.Edge{1}.ShowEdgeInfo", feature_.FeatureID, this.EdgeID);
-            var enable = this.internalCamera_.GetCheckBox(edgeIDShowEdgeInfoStr);
-            return enable.Checked;
+            var enableCheckbox = this.internalCamera_.GetCheckBox(edgeIDShowEdgeInfoStr);
+            return enableCheckbox.Checked;
         }
 
         /// <summary>

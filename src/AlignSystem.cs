@@ -73,14 +73,12 @@ namespace Cognex.AlignmentSDK
 				return false;
 			}
 
-			var lenTrue = (sensor_.InSights.Count == otherAlignSystem.sensor_.InSights.Count);
-			var nameTrue = (this.Name == otherAlignSystem.Name);
-			var macCheck1 = sensor_.InSights.Select(i => i.MACAddress).ToList().Except(otherAlignSystem.sensor_.InSights.Select(i => i.MACAddress).ToList()).ToList().Count == 0;
-			var macCheck2 = otherAlignSystem.sensor_.InSights.Select(i => i.MACAddress).ToList().Except(sensor_.InSights.Select(i => i.MACAddress).ToList()).ToList().Count == 0;
+			var sameCameraCount = (sensor_.InSights.Count == otherAlignSystem.sensor_.InSights.Count);
+			var sameName = (this.Name == otherAlignSystem.Name);
+			var noMacMissingFromOther = sensor_.InSights.Select(i => i.MACAddress).ToList().Except(otherAlignSystem.sensor_.InSights.Select(i => i.MACAddress).ToList()).ToList().Count == 0;
+			var noMacMissingFromThis = otherAlignSystem.sensor_.InSights.Select(i => i.MACAddress).ToList().Except(sensor_.InSights.Select(i => i.MACAddress).ToList()).ToList().Count == 0;
 
-			var ret = (lenTrue && nameTrue && macCheck1 && macCheck2);
-
-			return ret;
+			return (sameCameraCount && sameName && noMacMissingFromOther && noMacMissingFromThis);
 		}
 
 		/// <summary>
@@ -417,8 +415,8 @@ namespace Cognex.AlignmentSDK
         {
             // Blocks until the RecipeLoaded callback completes the task. Returns null if no result
             // is produced.
-            var task = TaskHelper.WaitOnTaskWithoutBlockingUI(LoadRecipeTaskWrapper, name);
-            return task?.SelectedRecipe;
+            var loadInfo = TaskHelper.WaitOnTaskWithoutBlockingUI(LoadRecipeTaskWrapper, name);
+            return loadInfo?.SelectedRecipe;
         }
 
 		public async Task<ILoadRecipeCompletedInfo> LoadRecipeAsync(String recipeName)

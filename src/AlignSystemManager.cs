@@ -262,8 +262,7 @@ namespace Cognex.AlignmentSDK
                                                                                                                                    DNS ?? IPAddress.Any,
                                                                                                                                    gateway ?? IPAddress.Any,
                                                                                                                                    dhcp);
-            ConfigureCameraNetworkInfoResult configureCameraNetworkInfoResult = new ConfigureCameraNetworkInfoResult(result);
-            return configureCameraNetworkInfoResult;
+            return new ConfigureCameraNetworkInfoResult(result);
         }
 
         public bool InMisconfiguredCameraInfos(ICameraNetworkInfo camInfo)
@@ -318,14 +317,14 @@ namespace Cognex.AlignmentSDK
 
                     // The camera ID is read before AddCamera, so each camera gets the ID that is
                     // free at the time it is added.
-                    int idx = alignSensor.FreeCameraID;
+                    int cameraID = alignSensor.FreeCameraID;
 
-                    CvsHostSensor unuseHostSensor = sensorManager_.UnusedHosts
-                                                                  .Where(uh => uh.IPAddress == cameraInfo.IPAddress)
-                                                                  .FirstOrDefault();
+                    CvsHostSensor unusedHostSensor = sensorManager_.UnusedHosts
+                                                                   .Where(uh => uh.IPAddress == cameraInfo.IPAddress)
+                                                                   .FirstOrDefault();
 
                     //when unused host is not found assume camera is already in use which is not supported
-                    if (unuseHostSensor == null)
+                    if (unusedHostSensor == null)
                     {
                         // Searches the existing systems only to give a more precise message; in
                         // every case an exception is thrown.
@@ -343,12 +342,12 @@ namespace Cognex.AlignmentSDK
                         throw new Exception($"{cameraInfo.IPAddress} seems to already be in use by an existing AlignSystem");
                     }
 
-                    CvsHostSensorWrapper hostSensorWrapper = new CvsHostSensorWrapper(unuseHostSensor);
+                    CvsHostSensorWrapper hostSensorWrapper = new CvsHostSensorWrapper(unusedHostSensor);
                     ClassInSight inSight = new ClassInSight(new InSightSensorWrapper(new CvsInSight()),
                                                             applicationSettings_,
                                                             nativeClientService_,
                                                             hostSensorWrapper,
-                                                            idx);
+                                                            cameraID);
 
                     alignSensor.AddCamera(inSight);
 
@@ -506,7 +505,7 @@ namespace Cognex.AlignmentSDK
 
                 // Compared by reference and captured before removal. When the selected system is
                 // removed, the first remaining system is selected, or null if none remain.
-                bool isCurrentlyActiveSystem = ((object)(this.selectedAlignSystem_) == alignSystem);
+                bool isCurrentlyActiveSystem = (this.selectedAlignSystem_ == alignSystem);
 
                 alignSystem.Remove();
                 sensorManager_.RemoveSensor(alignSystemImpl.GetImpl());

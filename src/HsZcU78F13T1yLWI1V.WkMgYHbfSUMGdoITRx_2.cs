@@ -238,8 +238,8 @@ namespace Cognex.AlignmentSDK
 			// is null.
 			if (feature_ is AlignCameraFeature)
 			{
-				AlignCameraFeature cam = feature_ as AlignCameraFeature;
-				Task<IEditRegionCompletedInfo> task = cam.PerformEditRegionAwait(DisplayRegionType.Pattern_TrainEdit);
+				AlignCameraFeature cameraFeature = feature_ as AlignCameraFeature;
+				Task<IEditRegionCompletedInfo> task = cameraFeature.PerformEditRegionAwait(DisplayRegionType.Pattern_TrainEdit);
 				editRegionInfo = await task;
 				if (task.Exception != null)
 				{
@@ -247,7 +247,7 @@ namespace Cognex.AlignmentSDK
 				}
 				// Completion is passed to the feature only after the edit task finished without
 				// throwing.
-				cam.OnEditRegionCompleted(editRegionInfo);
+				cameraFeature.OnEditRegionCompleted(editRegionInfo);
 			}
 			return editRegionInfo;
 		}
@@ -273,14 +273,14 @@ namespace Cognex.AlignmentSDK
 			IEditRegionCompletedInfo editRegionInfo = null;
 			if (feature_ is AlignCameraFeature)
 			{
-				AlignCameraFeature cam = feature_ as AlignCameraFeature;
-				Task<IEditRegionCompletedInfo> task = cam.PerformEditRegionAwait(DisplayRegionType.Pattern_SearchEdit);
+				AlignCameraFeature cameraFeature = feature_ as AlignCameraFeature;
+				Task<IEditRegionCompletedInfo> task = cameraFeature.PerformEditRegionAwait(DisplayRegionType.Pattern_SearchEdit);
 				editRegionInfo = await task;
 				if (task.Exception != null)
 				{
 					throw task.Exception.InnerException;
 				}
-				cam.OnEditRegionCompleted(editRegionInfo);
+				cameraFeature.OnEditRegionCompleted(editRegionInfo);
 			}
 			return editRegionInfo;
 		}
@@ -306,14 +306,14 @@ namespace Cognex.AlignmentSDK
 			IEditRegionCompletedInfo editRegionInfo = null;
 			if (feature_ is AlignCameraFeature)
 			{
-				AlignCameraFeature cam = feature_ as AlignCameraFeature;
-				Task<IEditRegionCompletedInfo> task = cam.PerformEditRegionAwait(DisplayRegionType.Pattern_MaximizeEdit);
+				AlignCameraFeature cameraFeature = feature_ as AlignCameraFeature;
+				Task<IEditRegionCompletedInfo> task = cameraFeature.PerformEditRegionAwait(DisplayRegionType.Pattern_MaximizeEdit);
 				editRegionInfo = await task;
 				if (task.Exception != null)
 				{
 					throw task.Exception.InnerException;
 				}
-				cam.OnEditRegionCompleted(editRegionInfo);
+				cameraFeature.OnEditRegionCompleted(editRegionInfo);
 			}
 			return editRegionInfo;
 		}
@@ -340,21 +340,21 @@ namespace Cognex.AlignmentSDK
 			IEditRegionCompletedInfo editRegionInfo = null;
 			if (feature_ is AlignCameraFeature)
 			{
-				AlignCameraFeature cam = feature_ as AlignCameraFeature;
-				ClassCustomCalibration calibration = cam?.GetInternalCamera().CustomCalibration;
+				AlignCameraFeature cameraFeature = feature_ as AlignCameraFeature;
+				ClassCustomCalibration calibration = cameraFeature?.GetInternalCamera().CustomCalibration;
 				// Moving the origin needs custom calibration enabled. The check runs before the
 				// edit starts, so nothing is shown when it fails.
 				if (calibration == null || !calibration.Enabled)
 				{
 					throw new InvalidOperationException("Custom calibration / UseMovableOrigin is not enabled on the System");
 				}
-				Task<IEditRegionCompletedInfo> task = cam.PerformEditRegionAwait(DisplayRegionType.Pattern_SetPatternOrigin);
+				Task<IEditRegionCompletedInfo> task = cameraFeature.PerformEditRegionAwait(DisplayRegionType.Pattern_SetPatternOrigin);
 				editRegionInfo = await task;
 				if (task.Exception != null)
 				{
 					throw task.Exception.InnerException;
 				}
-				cam.OnEditRegionCompleted(editRegionInfo);
+				cameraFeature.OnEditRegionCompleted(editRegionInfo);
 			}
 			return editRegionInfo;
 		}

@@ -53,9 +53,9 @@ namespace Cognex.AlignmentSDK.Enumerations
     /// </summary>
     public static T EnumFromDescription<T>(this String description)
     {
-      Type result = typeof(T);
+      Type enumType = typeof(T);
 
-      MemberInfo[] membersInfo = result.GetMembers();
+      MemberInfo[] membersInfo = enumType.GetMembers();
       foreach(var member in membersInfo)
       {
         if(member != null)
@@ -79,9 +79,9 @@ namespace Cognex.AlignmentSDK.Enumerations
     /// </summary>
     public static string GetDescription(this Enum en)
     {     
-      Type result = en.GetType();
+      Type enumType = en.GetType();
 
-      MemberInfo[] membersInfo = result.GetMember(en.ToString());
+      MemberInfo[] membersInfo = enumType.GetMember(en.ToString());
       if(membersInfo != null && membersInfo.Length > 0)
       {
         object[] attributes = membersInfo[0].GetCustomAttributes(typeof(Description), false);
