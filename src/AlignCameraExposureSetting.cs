@@ -11,18 +11,18 @@ namespace Cognex.AlignmentSDK
     public class AlignCameraExposureSetting : IAlignCameraExposureSetting
     {
         /// <summary>
-        /// Parameter order differs from field order: cameraID comes first and lightMode last.
+        /// Parameter order differs from field order: cameraID comes first and lightEnable last.
         /// exposureTime and lightIntensity are both float, so swapping them at a call site still
         /// compiles.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal AlignCameraExposureSetting (int cameraID,ExposureSettingTypes exposureType, int exposureSettingID, float exposureTime, float lightIntensity, bool lightMode )
+        internal AlignCameraExposureSetting (int cameraID,ExposureSettingTypes exposureType, int exposureSettingID, float exposureTime, float lightIntensity, bool lightEnable )
         {
             exposureType_ = exposureType;
             exposureID_ = exposureSettingID;
             exposureTime_ = exposureTime;
             lightIntensity_ = lightIntensity;
-            lightMode_ = lightMode;
+            lightEnable_ = lightEnable;
             cameraID_ = cameraID;
         }
 
@@ -55,12 +55,10 @@ namespace Cognex.AlignmentSDK
 
         public bool LightEnable
         {
-            // Backed by the lightMode constructor argument. The name differs, but the value is the
-            // same.
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return lightMode_;
+                return lightEnable_;
             }
         }
 
@@ -84,7 +82,7 @@ namespace Cognex.AlignmentSDK
 
         private readonly ExposureSettingTypes exposureType_;
         private readonly int cameraID_;
-        private readonly bool lightMode_;
+        private readonly bool lightEnable_;
         private readonly float lightIntensity_;
         private readonly int exposureID_;
         private readonly float exposureTime_;

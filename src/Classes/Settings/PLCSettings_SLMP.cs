@@ -403,8 +403,8 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         {
             // Goes through the ControllerType getter, so an undefined stored id throws
             // InvalidCastException before any lookup happens.
-            SlmpControllerViewModel _controller = GetControllerModelInternal((int) ControllerType);
-            return GetAvailableSLMPRegisters(_controller.ControlBlockRegisters);
+            SlmpControllerViewModel controller = GetControllerModelInternal((int) ControllerType);
+            return GetAvailableSLMPRegisters(controller.ControlBlockRegisters);
         }
 
         /// <summary>
@@ -413,9 +413,9 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         /// <returns></returns>
         public List<SlmpRegister> GetStatusBlockRegisters()
         {
-            SlmpControllerViewModel _controller = GetControllerModelInternal((int)ControllerType);
+            SlmpControllerViewModel controller = GetControllerModelInternal((int)ControllerType);
 
-            return GetAvailableSLMPRegisters(_controller.StatusBlockRegisters);
+            return GetAvailableSLMPRegisters(controller.StatusBlockRegisters);
         }
 
         /// <summary>
@@ -424,9 +424,9 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         /// <returns></returns>
         public List<SlmpRegister> GetInputBlockRegisters()
         {
-            SlmpControllerViewModel _controller = GetControllerModelInternal((int)ControllerType);
+            SlmpControllerViewModel controller = GetControllerModelInternal((int)ControllerType);
 
-            return GetAvailableSLMPRegisters(_controller.InputBlockRegisters);
+            return GetAvailableSLMPRegisters(controller.InputBlockRegisters);
         }
 
         /// <summary>
@@ -435,9 +435,9 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         /// <returns></returns>
         public List<SlmpRegister> GetOutputBlockRegisters()
         {
-            SlmpControllerViewModel _controller = GetControllerModelInternal((int)ControllerType);
+            SlmpControllerViewModel controller = GetControllerModelInternal((int)ControllerType);
 
-            return GetAvailableSLMPRegisters(_controller.OutputBlockRegisters);
+            return GetAvailableSLMPRegisters(controller.OutputBlockRegisters);
         }
 
         /// <summary>
@@ -446,9 +446,9 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         /// <returns></returns>
         public List<SlmpRegister> GetStringCommandBlockRegisters()
         {
-            SlmpControllerViewModel _controller = GetControllerModelInternal((int)ControllerType);
+            SlmpControllerViewModel controller = GetControllerModelInternal((int)ControllerType);
 
-            return GetAvailableSLMPRegisters(_controller.StringCmdRegisters);
+            return GetAvailableSLMPRegisters(controller.StringCmdRegisters);
         }
 
         /// <summary>
@@ -457,13 +457,13 @@ namespace Cognex.AlignmentSDK.Classes.Settings
         /// <returns></returns>
         public List<SlmpRegister> GetStringResultBlockRegisters()
         {
-            SlmpControllerViewModel _controller = GetControllerModelInternal((int)ControllerType);
+            SlmpControllerViewModel controller = GetControllerModelInternal((int)ControllerType);
 
-            return GetAvailableSLMPRegisters(_controller.StringResultRegisters);
+            return GetAvailableSLMPRegisters(controller.StringResultRegisters);
         }
 
         /// <summary>
-        /// Internal method to return the datastructure used to used to get and set the PLCSETTINSG_SLMP class.
+        /// Internal method to return the datastructure used to used to get and set the PLCSettings_SLMP class.
         /// </summary>
         /// <returns>Returns the protected datastructure that the PLCSettings_SLMP class uses to get and set.</returns>
         internal JSlmpConfiguration GetImpl()
