@@ -292,7 +292,7 @@ namespace Cognex.AlignmentSDK
                     // during StartEditRegion is not lost.
                     GetInternalCamera()
                         .StartEditRegion(alignCameraDisplay.getInternalDisplay(), featureID_, regionType,
-                            (object)null, (string)null, (object)null, (string)null);
+                            null, null, null, null);
 
                 }
                 else

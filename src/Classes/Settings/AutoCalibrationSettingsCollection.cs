@@ -54,8 +54,8 @@ namespace Cognex.AlignmentSDK.Classes.Settings
 
       // The new entry keeps the camera ID of the slot it replaces. It ignores the ID carried by
       // the argument, so settings cannot move to another camera.
-      int cameraIDCast = (int)this[index].CameraID;
-      this[index] = new AutoCalibrationSettings(autoCalibrationSettings, cameraIDCast);
+      int originalCameraID = this[index].CameraID;
+      this[index] = new AutoCalibrationSettings(autoCalibrationSettings, originalCameraID);
     }
 
     public int Version
