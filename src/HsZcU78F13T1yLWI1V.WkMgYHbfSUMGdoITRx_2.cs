@@ -179,15 +179,15 @@ namespace Cognex.AlignmentSDK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PatternGraphics GetGraphicsEnabled()
 		{
-			bool @checked = internalCamera_.GetCheckBox($"Target.{feature_.FeatureID}.Pattern.GraphicsEnabled").Checked;
+			bool graphicsEnabled = internalCamera_.GetCheckBox($"Target.{feature_.FeatureID}.Pattern.GraphicsEnabled").Checked;
 			// When graphics are off, the display-mode list box is not read at all, so its stored
 			// value is ignored.
-			if (!@checked)
+			if (!graphicsEnabled)
 			{
 				return PatternGraphics.Disabled;
 			}
-			int value = internalCamera_.GetListBox($"Target.{feature_.FeatureID}.Pattern.GraphicsDisplayMode").Value;
-			return EnumerationConverters.PatternGraphicsToListBoxIndexConverter(value);
+			int listIndex = internalCamera_.GetListBox($"Target.{feature_.FeatureID}.Pattern.GraphicsDisplayMode").Value;
+			return EnumerationConverters.PatternGraphicsToListBoxIndexConverter(listIndex);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
