@@ -300,8 +300,8 @@ namespace Cognex.AlignmentSDK.Controls
                 {
                     // Removing before adding keeps a single StateChanged subscription if this runs
                     // again for the same instance.
-                    acDisp.StateChanged -= DispClass_StateChanged;
-                    acDisp.StateChanged += DispClass_StateChanged;
+                    acDisp.StateChanged -= SubDisplay_StateChanged;
+                    acDisp.StateChanged += SubDisplay_StateChanged;
                 }
             }
 
@@ -361,7 +361,7 @@ namespace Cognex.AlignmentSDK.Controls
                     AlignCameraDisplay acDisp = disp as AlignCameraDisplay;
                     if (acDisp != null)
                     {
-                        acDisp.StateChanged -= DispClass_StateChanged;
+                        acDisp.StateChanged -= SubDisplay_StateChanged;
                     }
 
                     // The sub display is not used again: SetAlignSystem creates new ones.
@@ -555,7 +555,7 @@ namespace Cognex.AlignmentSDK.Controls
         /// <summary>
         /// Handle IRegionTool Edit app state changed
         /// </summary>
-        private void DispClass_StateChanged(object sender, CvsDisplayState e)
+        private void SubDisplay_StateChanged(object sender, CvsDisplayState e)
         {
             // One flag serves all sub displays, so the latest state change from any of them
             // decides the toolbar.
